@@ -6,6 +6,7 @@ using Android.Widget;
 using Core.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using View = Android.Views.View;
 
 [assembly: ExportRenderer(typeof(SearchBar), typeof(ExtendedSearchBarRenderer))]
 namespace Core.Droid.Renderers

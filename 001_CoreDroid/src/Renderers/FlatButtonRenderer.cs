@@ -1,4 +1,3 @@
-using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Util;
 using Xamarin.Forms.Platform.Android.AppCompat;

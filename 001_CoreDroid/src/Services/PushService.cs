@@ -1,9 +1,6 @@
 using System;
-using Android.Runtime;
 using Urbanairship;
 using Android.Content;
-using Android.Preferences;
-using Android.Support.V4.Content;
 using Java.Lang;
 using Object = Java.Lang.Object;
 using Android.OS;

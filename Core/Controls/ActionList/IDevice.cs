@@ -1,0 +1,9 @@
+namespace Core.Controls.ActionList
+{
+    public interface IDevice
+    {
+        bool IsSimulator();
+
+        int GetStatusBarHeight();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Core
+{
+    public interface IConfig
+    {
+        string UrbanAirshipDevKey { get; }
+
+        string UrbanAirshipDevSecret { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Services
+{
+    public interface IAppSettingsService
+    {
+        void Open();
+    }
+}
