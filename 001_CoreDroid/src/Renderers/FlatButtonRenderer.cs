@@ -1,8 +1,11 @@
 using Android.Support.V7.Widget;
 using Android.Util;
+using Core.Droid.Renderers;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.AppCompat;
 using NativeButton = Android.Widget.Button;
 
+[assembly: ExportRenderer(typeof(Button), typeof(FlatButtonRenderer))]
 namespace Core.Droid.Renderers
 {
 	public class FlatButtonRenderer : ButtonRenderer

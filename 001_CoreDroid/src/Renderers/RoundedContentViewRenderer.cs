@@ -2,9 +2,12 @@ using System.ComponentModel;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Core.Controls;
+using Core.Droid.Renderers;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(RoundedContentView), typeof(RoundedContentViewRenderer))]
 namespace Core.Droid.Renderers
 {
 	public class RoundedContentViewRenderer : ViewRenderer<RoundedContentView, View>

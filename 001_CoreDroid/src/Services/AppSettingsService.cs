@@ -14,6 +14,9 @@ namespace Core.Droid.Services
 
         public void Open()
         {
+            var context = Forms.Context;
+            var intent = new Intent(Settings.ActionApplicationDetailsSettings, Android.Net.Uri.Parse("package:" + context.PackageName));
+            context.StartActivity(intent);
         }
     }
 }

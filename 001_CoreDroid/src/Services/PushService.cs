@@ -18,6 +18,8 @@ namespace Core.Droid.Services
 
         public void Init(string key, string secret)
         {
+            var options = new AirshipConfigOptions { AppKey = key, AppSecret = secret };
+            UAirship.TakeOff((Application)Application.Context, options, new UAirshipOnReady());
         }
 
         /// <summary>
