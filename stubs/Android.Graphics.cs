@@ -88,7 +88,9 @@ namespace Android.Graphics
                     opts.OutHeight = height;
                     if (opts.InJustDecodeBounds) return Task.FromResult<Bitmap>(null);
                 }
-                using (var full = SKBitmap.Decode(codec))
+                var full = SKBitmap.Decode(codec);
+                if (sampleSize == 1) return Task.FromResult(new Bitmap(full));
+                using (full)
                 {
                     return Task.FromResult(new Bitmap(full.Resize(new SKImageInfo(width, height), SKSamplingOptions.Default)));
                 }
