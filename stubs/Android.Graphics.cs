@@ -23,7 +23,7 @@ namespace Android.Graphics
 
     public class Bitmap : Java.Lang.Object
     {
-        readonly SKBitmap pixels;
+        SKBitmap pixels;
 
         internal Bitmap(SKBitmap pixels) { this.pixels = pixels; }
 
@@ -50,13 +50,18 @@ namespace Android.Graphics
             return new Bitmap(result);
         }
 
+        // As on Android, a scale to the same size hands back the source itself.
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) =>
-            new Bitmap(src.pixels.Resize(new SKImageInfo(dstWidth, dstHeight), new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest)));
+            dstWidth == src.Width && dstHeight == src.Height ? src : new Bitmap(src.pixels.Resize(new SKImageInfo(dstWidth, dstHeight), new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest)));
 
         public Task<bool> CompressAsync(CompressFormat format, int quality, Stream stream) =>
             Task.FromResult(pixels.Encode(stream, SKEncodedImageFormat.Jpeg, quality));
 
-        public void Recycle() => pixels.Dispose();
+        public void Recycle()
+        {
+            pixels.Dispose();
+            pixels = null;
+        }
     }
 
     public static class BitmapFactory

@@ -77,7 +77,10 @@ namespace Core.Droid.Services
 			}
 
 			var result = Bitmap.CreateScaledBitmap(originalImage, (int)(originalImage.Width * reductionFactor), (int)(originalImage.Height * reductionFactor), false);
-			originalImage.Recycle();
+			if (result != originalImage)
+			{
+				originalImage.Recycle();
+			}
 			return result;
 		}
 
