@@ -54,7 +54,7 @@ public class PlatformServiceTests
         new EmailService().SendEmail(message);
 
         Assert.Equal(Intent.ActionChooser, LastStarted.Action);
-        Assert.Equal(ActivityFlags.NewTask, LastStarted.Flags);
+        Assert.Equal(ActivityFlags.ClearTop | ActivityFlags.NewTask, LastStarted.Flags);
         var mail = (Intent)LastStarted.Extras[Intent.ExtraIntent];
         Assert.Equal((Intent.ActionSendto, "mailto:"), (mail.Action, mail.Data.ToString()));
         Assert.Equal(new[] { "a@b.example" }, mail.Extras[Intent.ExtraEmail]);

@@ -43,7 +43,9 @@ namespace Core.Droid.Services
 				if (rotation != null)
 				{
 					matrix.PostRotate(rotation.Value);
-					scaledImage = Bitmap.CreateBitmap(scaledImage, 0, 0, scaledImage.Width, scaledImage.Height, matrix, true);
+					var rotatedImage = Bitmap.CreateBitmap(scaledImage, 0, 0, scaledImage.Width, scaledImage.Height, matrix, true);
+					scaledImage.Recycle();
+					scaledImage = rotatedImage;
 				}
 
 				await scaledImage.CompressAsync(Bitmap.CompressFormat.Jpeg, quality, ms).ConfigureAwait(false);

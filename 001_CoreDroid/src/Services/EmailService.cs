@@ -84,7 +84,7 @@ namespace Core.Droid.Services
             emailIntent.SetFlags(ActivityFlags.ClearTop);
             // NewTask is needed because the activity is started from the application context, not
             // from an Activity.
-            emailIntent.SetFlags(ActivityFlags.NewTask);
+            emailIntent.AddFlags(ActivityFlags.NewTask);
             Application.Context.StartActivity(emailIntent);
         }
     }
