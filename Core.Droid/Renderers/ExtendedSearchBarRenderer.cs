@@ -21,10 +21,10 @@ namespace Core.Droid.Renderers
         {
             base.OnElementChanged(e);
 
-            FiHorizontalTextAlignmentment();
+            FixAlignment();
         }
 
-        void FiHorizontalTextAlignmentment()
+        void FixAlignment()
         {
             var editText = Control.GetChildrenOfType<EditText>().FirstOrDefault();
 

@@ -15,7 +15,7 @@ namespace Core.Droid.Services
 
 		public bool CanOpenUrl(String url)
 		{
-			var uri = true;
+			var canOpen = true;
 
 			var context = Android.App.Application.Context.ApplicationContext;
 			var pm = context.PackageManager;
@@ -25,18 +25,18 @@ namespace Core.Droid.Services
 			}
 			catch
 			{
-				uri = false;
+				canOpen = false;
 			}
 
-			return uri;
+			return canOpen;
 		}
 
 		public void OpenUrl(String url)
 		{
 			var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
-			var uri = Xamarin.Forms.Forms.Context;
+			var context = Xamarin.Forms.Forms.Context;
 
-			uri.StartActivity(intent);
+			context.StartActivity(intent);
 		}
 	}
 

@@ -168,14 +168,14 @@ namespace Core.Droid.Services
 			return await BitmapFactory.DecodeStreamAsync(stream, null, options);
 		}
 
-		async Task<BitmapFactory.Options> GetBitmapOptionsOfImageAsync(Stream path)
+		async Task<BitmapFactory.Options> GetBitmapOptionsOfImageAsync(Stream stream)
 		{
 			// The result will be null because InJustDecodeBounds == true.
 			BitmapFactory.Options options = new BitmapFactory.Options
 			{
 				InJustDecodeBounds = true
 			}; 
-			await BitmapFactory.DecodeStreamAsync(path, null, options);
+			await BitmapFactory.DecodeStreamAsync(stream, null, options);
 
 			int srcHeight = options.OutHeight;
 			int srcWidth = options.OutWidth;
