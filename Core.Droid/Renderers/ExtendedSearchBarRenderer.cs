@@ -28,7 +28,7 @@ namespace Core.Droid.Renderers
         {
             var editText = Control.GetChildrenOfType<EditText>().FirstOrDefault();
 
-            ((TextView)editText).Gravity = GravityFlags.CenterVertical | GravityFlags.Left;
+            editText.Gravity = GravityFlags.CenterVertical | GravityFlags.Left;
         }
     }
 

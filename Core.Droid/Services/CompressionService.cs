@@ -177,9 +177,6 @@ namespace Core.Droid.Services
 			}; 
 			await BitmapFactory.DecodeStreamAsync(stream, null, options);
 
-			int srcHeight = options.OutHeight;
-			int srcWidth = options.OutWidth;
-
 			return options;
 		}
 
