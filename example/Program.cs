@@ -78,7 +78,7 @@ switch (args.FirstOrDefault())
         activity.Resources.Dimensions.Add(("status_bar_height", int.Parse(args[1])));
         activity.Resources.DisplayMetrics.Density = float.Parse(args[2]);
         if (args.Length > 3)
-            Build.VERSION.SdkInt = int.Parse(args[3]);
+            Build.VERSION.SdkInt = (BuildVersionCodes)int.Parse(args[3]);
         var device = new DeviceService();
         Console.WriteLine($"status bar height: {device.GetStatusBarHeight()}, again: {device.GetStatusBarHeight()}, simulator: {device.IsSimulator()}");
         break;

@@ -184,8 +184,14 @@ namespace Android.OS
         public static class VERSION
         {
             // The device's API level.
-            public static int SdkInt { get; set; } = 28;
+            public static BuildVersionCodes SdkInt { get; set; } = (BuildVersionCodes)28;
         }
+    }
+
+    public enum BuildVersionCodes
+    {
+        JellyBean = 16,
+        Lollipop = 21,
     }
 }
 

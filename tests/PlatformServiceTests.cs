@@ -16,7 +16,7 @@ public class PlatformServiceTests
 
     public PlatformServiceTests()
     {
-        Build.VERSION.SdkInt = 28;
+        Build.VERSION.SdkInt = (BuildVersionCodes)28;
         activity.Resources.Dimensions.Clear();
         Forms.Init(activity, typeof(ExtendedEditorRenderer).Assembly);
     }
@@ -97,9 +97,9 @@ public class PlatformServiceTests
 
         activity.Resources.Dimensions.Add(("status_bar_height", 72));
         activity.Resources.DisplayMetrics.Density = 3;
-        Build.VERSION.SdkInt = 19;
+        Build.VERSION.SdkInt = (BuildVersionCodes)19;
         Assert.Equal(0, device.GetStatusBarHeight());
-        Build.VERSION.SdkInt = 21;
+        Build.VERSION.SdkInt = (BuildVersionCodes)21;
         Assert.Equal(24, device.GetStatusBarHeight());
     }
 }

@@ -18,7 +18,7 @@ public class RendererTests
 
     public RendererTests()
     {
-        Build.VERSION.SdkInt = 28;
+        Build.VERSION.SdkInt = (BuildVersionCodes)28;
         Forms.Init(activity, typeof(ExtendedEditorRenderer).Assembly);
     }
 
@@ -53,7 +53,7 @@ public class RendererTests
     [InlineData(15)]
     public void RoundedContentViewFollowsItsColourAndTakesABorder(int sdkInt)
     {
-        Build.VERSION.SdkInt = sdkInt;
+        Build.VERSION.SdkInt = (BuildVersionCodes)sdkInt;
         var view = new RoundedContentView { CornerRadius = 10, BackgroundColor = Color.Red };
         var renderer = (RoundedContentViewRenderer)Platform.CreateRendererWithContext(view, activity);
         var background = (GradientDrawable)renderer.Background;

@@ -42,7 +42,7 @@ namespace Core.Droid.Renderers
 
 			// The Background setter relies on an API 16 call, so older devices go through the
 			// Forms helper.
-			if ((int)Build.VERSION.SdkInt >= 16)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBean)
 				nativeControl.Background = gradientBackground;
 			else
 				Xamarin.Forms.Platform.Android.ViewExtensions.SetBackground(nativeControl, gradientBackground);

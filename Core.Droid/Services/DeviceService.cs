@@ -21,7 +21,7 @@ namespace Core.Droid.Services
         public int GetStatusBarHeight()
         {
             // Below API level 21 the height is reported as 0, and that 0 is never cached.
-            if ((int)Build.VERSION.SdkInt < 21)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 statusBarHeight = 0;
                 return statusBarHeight;
